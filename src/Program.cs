@@ -1,0 +1,108 @@
+using GlobalParams;
+using OCR340Library;
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+
+
+namespace Launcher
+{
+    static class Program
+    {
+        /// <summary>
+        /// 應用程式的主要進入點。
+        /// </summary>
+        [STAThread]
+        static void Main(string[] e)
+        {
+            try
+            {
+                var ins = System.Diagnostics.Process.GetCurrentProcess();
+                // Other copies are ended before settings load and the window opens.
+                ProcessSelfAlreadyRunning(ins);
+
+                GlobalStatic.AppStartFile = Application.ExecutablePath;
+                GlobalStatic.AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                ConfigInfo.IsSave = false;
+                ConfigInfo.InitalParm();
+
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+
+                OCR3_4.Form1 i = new OCR3_4.Form1();
+                LogFile.WriteLog("Service_Ocr3_4_m.Program.Main");
+                Application.Run(i);
+
+
+            }
+            catch (Exception ex)
+            {
+                // Failures are only logged; Main then returns and the application closes without
+                // showing a message.
+                LogFile.WriteLog("Service_Ocr3_4_m.Program.Main 錯誤", ex);
+            }
+
+        }
+
+        /// <summary>
+        /// 處理程式已在運作
+        /// </summary>
+        private static void ProcessSelfAlreadyRunning(Process oserver_set)
+        {
+            string FName = oserver_set.ProcessName.ToLower();//目前程式檔名
+            if (FName.EndsWith(".exe"))
+            {
+                FName = FName.Substring(0, FName.Length - 4);
+            }
+
+            // Stripping the Visual Studio hosting suffix lets a debug copy and a normal copy match
+            // each other.
+            if (FName.EndsWith(".vshost"))
+            {
+                FName = FName.Substring(0, FName.Length - 7);
+            }
+
+            var ribbonexeApps = System.Diagnostics.Process.GetProcesses();
+
+            int i = 0;
+
+            while (i < ribbonexeApps.Length)
+            {
+
+                Process objects = ribbonexeApps[i];
+                if (objects.StartInfo != null)
+                {
+                    string AppName = objects.ProcessName.ToLower();
+                    if (AppName.EndsWith(".exe"))
+                    {
+                        AppName = AppName.Substring(0, AppName.Length - 4);
+                    }
+
+                    if (AppName.EndsWith(".vshost"))
+                    {
+                        AppName = AppName.Substring(0, AppName.Length - 7);
+                    }
+
+                    // Only the process name is compared, so copies started from other folders are
+                    // ended too; the Id check spares this process.
+                    if (AppName == FName && objects.Id != oserver_set.Id)
+                    {
+                        // A copy that cannot be ended, for example one that has already exited, is
+                        // skipped so startup continues.
+                        try
+                        {
+                            objects.Kill();
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }
+                // Each process from GetProcesses holds a handle, released whether it matched or
+                // not.
+                objects.Dispose();
+                i++;
+            }
+        }
+    }
+}
