@@ -47,9 +47,9 @@ namespace Launcher
         /// <summary>
         /// 處理程式已在運作
         /// </summary>
-        private static void ProcessSelfAlreadyRunning(Process oserver_set)
+        private static void ProcessSelfAlreadyRunning(Process current)
         {
-            string FName = oserver_set.ProcessName.ToLower();//目前程式檔名
+            string FName = current.ProcessName.ToLower();//目前程式檔名
             if (FName.EndsWith(".exe"))
             {
                 FName = FName.Substring(0, FName.Length - 4);
@@ -62,17 +62,17 @@ namespace Launcher
                 FName = FName.Substring(0, FName.Length - 7);
             }
 
-            var ribbonexeApps = System.Diagnostics.Process.GetProcesses();
+            var processes = System.Diagnostics.Process.GetProcesses();
 
             int i = 0;
 
-            while (i < ribbonexeApps.Length)
+            while (i < processes.Length)
             {
 
-                Process objects = ribbonexeApps[i];
-                if (objects.StartInfo != null)
+                Process process = processes[i];
+                if (process.StartInfo != null)
                 {
-                    string AppName = objects.ProcessName.ToLower();
+                    string AppName = process.ProcessName.ToLower();
                     if (AppName.EndsWith(".exe"))
                     {
                         AppName = AppName.Substring(0, AppName.Length - 4);
@@ -85,13 +85,13 @@ namespace Launcher
 
                     // Only the process name is compared, so copies started from other folders are
                     // ended too; the Id check spares this process.
-                    if (AppName == FName && objects.Id != oserver_set.Id)
+                    if (AppName == FName && process.Id != current.Id)
                     {
                         // A copy that cannot be ended, for example one that has already exited, is
                         // skipped so startup continues.
                         try
                         {
-                            objects.Kill();
+                            process.Kill();
                         }
                         catch
                         {
@@ -100,7 +100,7 @@ namespace Launcher
                 }
                 // Each process from GetProcesses holds a handle, released whether it matched or
                 // not.
-                objects.Dispose();
+                process.Dispose();
                 i++;
             }
         }
