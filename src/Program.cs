@@ -13,7 +13,7 @@ namespace Launcher
         /// 應用程式的主要進入點。
         /// </summary>
         [STAThread]
-        static void Main(string[] e)
+        static void Main(string[] args)
         {
             try
             {
@@ -29,9 +29,9 @@ namespace Launcher
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
 
-                OCR3_4.Form1 i = new OCR3_4.Form1();
+                OCR3_4.Form1 form = new OCR3_4.Form1();
                 LogFile.WriteLog("Service_Ocr3_4_m.Program.Main");
-                Application.Run(i);
+                Application.Run(form);
 
 
             }
