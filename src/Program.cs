@@ -17,9 +17,8 @@ namespace Launcher
         {
             try
             {
-                var ins = System.Diagnostics.Process.GetCurrentProcess();
                 // Other copies are ended before settings load and the window opens.
-                ProcessSelfAlreadyRunning(ins);
+                ProcessSelfAlreadyRunning(Process.GetCurrentProcess());
 
                 GlobalStatic.AppStartFile = Application.ExecutablePath;
                 GlobalStatic.AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
